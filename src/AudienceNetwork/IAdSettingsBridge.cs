@@ -1,0 +1,9 @@
+namespace AudienceNetwork
+{
+    internal interface IAdSettingsBridge
+    {
+        void addTestDevice(string deviceID);
+
+        void setUrlPrefix(string urlPrefix);
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FloorWorldPosDeterminate : MonoBehaviour {
+
+	void Start () {
+        print(transform.position);
+	}
+}
