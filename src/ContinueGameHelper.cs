@@ -111,7 +111,7 @@ public class ContinueGameHelper : MonoBehaviour {
 		}
 		foreach (Transform child in p_go.transform) {
 			if(child.gameObject.tag == "ScorePoint"){
-				child.gameObject.GetComponent<Collider>().enabled = false;
+				child.gameObject.GetComponent<Collider>().enabled = true;
 			}
 		}
 		// Every restore coroutine runs this, so the single remembered score point is reactivated
