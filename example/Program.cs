@@ -99,11 +99,14 @@ public static class Host
         return go;
     }
 
-    /// <summary>A collision between two solid colliders, or a trigger where one collider is a trigger.</summary>
+    /// <summary>A collision between two solid colliders, or a trigger where one collider is a trigger; of several
+    /// objects named B, the one nearest to A.</summary>
     static void Contact(string nameA, string nameB, bool trigger)
     {
         GameObject a = Find(nameA), b = Find(nameB);
         if (a == null || b == null) return;
+        b = PlayerLoop.objects.Where(go => go.name == nameB && go.activeInHierarchy)
+            .OrderBy(go => (go.transform.position - a.transform.position).magnitude).First();
         Collider ca = a.GetComponent<Collider>(), cb = b.GetComponent<Collider>();
         if (ca == null || cb == null || !ca.enabled || !cb.enabled || (ca.isTrigger || cb.isTrigger) != trigger)
         {

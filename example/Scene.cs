@@ -214,7 +214,7 @@ public static class Scene
             chars.charPrefabs[i].GetComponent<Moving>().enabled = false;
             chars.reflCharPrefabs[i] = Prefab("ReflectionCharacter", "Player", typeof(Animator), typeof(BoxCollider), typeof(ReflectionCharacter), typeof(ReflectionPlayerDie));
 
-            GameObject cell = Child(content.gameObject, "Cell " + i);
+            GameObject cell = Child(content.gameObject, "Cell" + i);
             cell.AddComponent<RectTransform>().localPosition = new Vector3(i * 200f, 0f, 0f);
             Child(cell, "price").AddComponent<Text>();
             foreach (Type t in new[] { typeof(CharUIStuff), typeof(ScrollHelper), typeof(ScrollingObj) }) Fill(cell.AddComponent(t), cell);

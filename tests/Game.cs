@@ -20,8 +20,23 @@ public abstract class Game : IDisposable
 
     public void Dispose() { Console.SetOut(console); }
 
-    /// <summary>Loads a fresh scene; setup runs before it starts, as the host's field arguments do.</summary>
-    protected void Load(Action setup = null) { Scene.Load(setup); }
+    protected static PlayerBehaviour Player { get { return CharManager.Instance.GetCurrentCharPB(); } }
+    protected static GameObject Obj(string name) { return GameObject.Find(name); }
+
+    /// <summary>Loads a fresh scene and runs its first five seconds; setup runs before it starts.</summary>
+    protected void Launch(Action setup = null)
+    {
+        Scene.Load(setup);
+        Do("wait 5");
+    }
+
+    /// <summary>A player past the first game: Play starts a game at once.</summary>
+    protected void StartGame()
+    {
+        PlayerPrefs.SetInt("transitToHomeAfterGameOver", 1);
+        Launch();
+        Do("send UIManager PlayBtnPressed", "wait 1", "hit Character(Clone) floorCollider");
+    }
 
     protected void Do(params string[] commands)
     {
