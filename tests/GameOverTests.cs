@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -117,14 +116,14 @@ public class GameOverTests : Game
     public void EveryThirdGameOverShowsInterstitial()
     {
         StartGame();
-        int shown = 0;
+        string shown = "";
         for (int i = 0; i < 4; i++)
         {
             DieContinueAndDieAgain();
-            shown += Regex.Matches(Log(), "interstitial shown").Count;
+            shown += Log().Contains("interstitial shown") ? "ad " : "- ";
             Do("send UIManager ReplayBtnPressed", "wait 2", "send UIManager PlayBtnPressed", "wait 1");
         }
-        Assert.Equal(2, shown);
+        Assert.Equal("ad - - ad ", shown);
     }
 
     [Fact]

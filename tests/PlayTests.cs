@@ -42,6 +42,7 @@ public class PlayTests : Game
         Player.myRigidbody.velocity = Vector3.zero;
         Do("send GameManager TapToScreen");
         Assert.Equal(0f, Player.myRigidbody.velocity.y);
+        Assert.Equal(2, Player.numJumps);
         Do("hit Character(Clone) floorCollider", "send GameManager TapToScreen");
         Assert.Equal(10f, Player.myRigidbody.velocity.y);
     }
