@@ -27,7 +27,7 @@ public static class Host
     {
         string[] parts = assignment.Split('=', 2);
         string[] path = parts[0].Split('.');
-        Component target = GameObject.Find(path[0]).GetComponent(Type.GetType(path[0] + ", Game"));
+        Component target = Scene.Get(path[0]);
         FieldInfo f = target.GetType().GetField(path[1]);
         f.SetValue(target, Convert.ChangeType(parts[1], f.FieldType, CultureInfo.InvariantCulture));
     }

@@ -57,6 +57,7 @@ public static class Scene
     public static readonly List<GameObject> Screens = new List<GameObject>();
 
     public static T Get<T>() where T : Component { return (T)s_managers[typeof(T)]; }
+    public static Component Get(string typeName) { return s_managers[typeof(UIManager).Assembly.GetType(typeName)]; }
 
     /// <summary>Loads a fresh scene; setup runs on the filled components just before the root is activated.</summary>
     public static void Load(Action setup = null)

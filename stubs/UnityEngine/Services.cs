@@ -103,6 +103,7 @@ namespace UnityEngine
         public static void Quit()
         {
             PlayerLoop.Broadcast("OnApplicationQuit");
+            Debug.Log("Application quit");
             hasQuit = true;
         }
 
