@@ -3,7 +3,7 @@
  * FindAndDisableObstaclesAround stores sphere-cast hits in the shared hits field, then starts a
  * coroutine that hides each Enemy-tagged hit, switches off its collider and its ScorePoint child
  * colliders, and records it. ReenableDisabledObjectsAfterDelay later starts one ten-second
- * coroutine per recorded enemy to turn its renderer and collider back on.
+ * coroutine per recorded enemy to turn its renderer, its collider and its ScorePoint colliders back on.
  */
 using UnityEngine;
 using System.Collections;

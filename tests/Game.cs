@@ -14,6 +14,7 @@ public abstract class Game : IDisposable
     protected Game()
     {
         Console.SetOut(log);
+        Environment.SetEnvironmentVariable("LANG", "en_US.UTF-8");
         PlayerPrefs.DeleteAll();
         UnityEngine.Random.InitState(1);
     }
