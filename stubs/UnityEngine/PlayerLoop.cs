@@ -24,8 +24,8 @@ namespace UnityEngine
         internal static readonly List<Action> s_updaters = new List<Action>();
         internal static readonly List<Action> s_resets = new List<Action>();
 
-        public const float FrameTime = 1f / 60f;
-        public static int frameCount { get; private set; }
+        const float FrameTime = 1f / 60f;
+        internal static int frameCount { get; private set; }
 
         /// <summary>Runs an action at the start of the next frame, as a device's answer arrives.</summary>
         public static void NextFrame(Action action) { s_nextFrame.Add(action); }
