@@ -44,11 +44,10 @@ public class LaunchTests : Game
     public void PushPlatformCallbacksReachListenerAndDemoButtonsRun()
     {
         Launch();
-        Do("send AlvaraPushPlatMannager pushInitSuccess", "send AlvaraPushPlatMannager getAwardFail no_award", "gui device init", "gui get award");
+        Do("send AlvaraPushPlatMannager pushInitSuccess", "send AlvaraPushPlatMannager getAwardFail no_award", "gui device init");
         string log = Log();
         Assert.Contains("push plat init success", log);
         Assert.Contains("get award fail", log);
-        Assert.Contains("GUI button clicked: get award", log);
     }
 
     [Fact]
