@@ -20,7 +20,19 @@ public static class Host
         });
         Console.WriteLine("Scene loaded. Commands: wait S | send OBJECT METHOD [ARG] | hit A B | enter A B | key Escape | focus true/false | alert TEXT | gui LABEL | show | quit");
         string line;
-        while ((line = Console.ReadLine()) != null && Run(line)) { }
+        while ((line = Console.ReadLine()) != null)
+        {
+            try
+            {
+                if (!Run(line)) break;
+            }
+            catch (Exception e)
+            {
+                // As Unity does: the exception is printed and the game goes on.
+                if (e is TargetInvocationException) e = e.InnerException;
+                Console.WriteLine("Exception: " + e.GetType().Name + ": " + e.Message);
+            }
+        }
     }
 
     static void SetField(string assignment)
@@ -150,7 +162,12 @@ public static class Host
             .Where(t => t != null && t.text != "").Select(t => t.name + " " + t.text)));
         Console.WriteLine("animators: " + string.Join(" | ", active.Select(go => go.GetComponent<Animator>())
             .Where(a => a != null && a.lastTrigger != null).Select(a => a.name + " " + a.lastTrigger)));
-        AudioClip sound = SoundManager.Instance.GetComponent<AudioSource>().lastOneShot;
-        Console.WriteLine("last sound: " + (sound != null ? sound.name : "none"));
+        AudioSource sounds = SoundManager.Instance.GetComponent<AudioSource>();
+        Console.WriteLine("last sound: " + (sounds.lastOneShot != null ? sounds.lastOneShot.name : "none") + ", volume " + sounds.volume);
+        Console.WriteLine("background " + MusicManager.Instance.planeAnim.GetComponent<Renderer>().material.color);
+        RectTransform list = ScrollRectEnsureVisible.Instance.content;
+        Console.WriteLine("characters list at " + list.anchoredPosition + ": " + string.Join(" | ", list.Cast<Transform>().Select(t => t.GetComponent<CharUIStuff>())
+            .Select(c => c.name + string.Concat(new[] { c.charSelected, c.charAvailable, c.haveEnoughMoney, c.lockedCoverGO }
+                .Where(go => go.activeSelf).Select(go => " " + go.name))).Where(s => s.Contains(' '))));
     }
 }

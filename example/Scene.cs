@@ -164,10 +164,13 @@ public static class Scene
         Get<InfoManager>().facebookUrl = "https://facebook.com/example";
         Get<InfoManager>().twitterUrl = "https://twitter.com/example";
         Get<LikeManager>().urlToOpen = "https://facebook.com/example/like";
+        Get<LikeManager>().fbInInfoUrlToOpen = "https://facebook.com/example/info";
+        Get<LikeManager>().twInInfoUrlToOpen = "https://twitter.com/example/info";
         Get<FacebookLike>().linkToFBPage = "https://facebook.com/example/page";
         Get<RateApp>().appID_android = "com.example.game";
 
         MusicManager music = Get<MusicManager>();
+        music.soundAudioSource = Get<SoundManager>().GetComponent<AudioSource>();
         music.musicLength_firstLevelHalf = new[] { 10f, 20f, 30f, 40f, 50f, 60f };
         music.mainTrackAudioSource.clip = new AudioClip("mainTrack", 60f);
         music.loopedTrackAudioSource.clip = new AudioClip("loopedTrack", 30f);
