@@ -4,7 +4,8 @@ using DG.Tweening;
 public class CameraManager : MonoBehaviour {
     public static CameraManager Instance;
 
-    Transform cachedTr;
+    Vector3 cachedPos;
+    Quaternion cachedRot;
 
     #region ShakeParams
     public float shakeDuration = 2f;
@@ -17,11 +18,12 @@ public class CameraManager : MonoBehaviour {
         Instance = this;
     }
     void Start() {
-        cachedTr = transform;
+        cachedPos = transform.position;
+        cachedRot = transform.rotation;
     }
 
     void BackPosToCache() {
-        transform.position = cachedTr.position;
-        transform.rotation = cachedTr.rotation;
+        transform.position = cachedPos;
+        transform.rotation = cachedRot;
     }
 }

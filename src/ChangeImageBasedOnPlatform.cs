@@ -9,8 +9,14 @@ public class ChangeImageBasedOnPlatform : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
+#if UNITY_IPHONE
+        gameObject.GetComponent<UnityEngine.UI.Image>().sprite = m_iosSprite;
+
+        gameObject.transform.localScale = new Vector3(m_iosScale, m_iosScale, m_iosScale);
+#else
         gameObject.GetComponent<UnityEngine.UI.Image>().sprite = m_androidSprite;
 
         gameObject.transform.localScale = new Vector3(m_androidScale, m_androidScale, m_androidScale);
+#endif
     }
 }

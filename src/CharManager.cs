@@ -99,8 +99,8 @@ public class CharManager : MonoBehaviour {
             if (reflCharGO != null) {
                 Destroy(reflCharGO);
             }
-            charGO = Instantiate(charPrefabs[currentChar], new Vector3(0, 1.25f, 0), new Quaternion(0, 0, 0, 0)) as GameObject;
-            reflCharGO = Instantiate(reflCharPrefabs[currentChar], new Vector3(0, -1.35f, 0), new Quaternion(0, 0, 0, 0)) as GameObject;
+            charGO = Instantiate(charPrefabs[currentChar], new Vector3(0, 1.25f, 0), Quaternion.identity) as GameObject;
+            reflCharGO = Instantiate(reflCharPrefabs[currentChar], new Vector3(0, -1.35f, 0), Quaternion.identity) as GameObject;
             currPlayerBehavoiur = charGO.GetComponent<PlayerBehaviour>();
             currReflCharacter = reflCharGO.GetComponent<ReflectionCharacter>();
             currPlayerBehavoiur.firstJumpHeight = firstJumpHeight;

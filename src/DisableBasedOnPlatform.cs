@@ -1,5 +1,5 @@
 /*
- * Deactivates its own game object in Awake whenever disableOnAndroid is ticked.
+ * Deactivates its own game object in Awake when disableOnAndroid is ticked, except in an iOS build.
  */
 using UnityEngine;
 
@@ -10,9 +10,11 @@ public class DisableBasedOnPlatform : MonoBehaviour {
 	// Use this for initialization
 	void Awake () 
 	{
+#if !UNITY_IPHONE
 		if(disableOnAndroid){
 			gameObject.SetActive(false);
 		}
+#endif
 	}
 
 }

@@ -22,7 +22,7 @@ public class LocalizationScript : MonoBehaviour {
 
     void OnEnable()
     {
-        if (instance == null)
+        if (instance == null || instance == this)
         {
             instance = this;
             DontDestroyOnLoad(this);
@@ -67,7 +67,7 @@ public class LocalizationScript : MonoBehaviour {
 	   {                
 			if (instance == null)
 			{
-				new LocalizationScript();
+				FindObjectOfType<LocalizationScript>().OnEnable();
 			}
 			return instance;
 	    }

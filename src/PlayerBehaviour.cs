@@ -37,7 +37,8 @@ public class PlayerBehaviour : MonoBehaviour {
     public float invincipleStartTime;
 
     public Transform reflectionObjTr;
-    Transform cacheReflectionObjTr;
+    Vector3 cacheReflectionObjPos;
+    Quaternion cacheReflectionObjRot;
     public Transform cameraTargetTr;
     Transform cachedCharTr;
 
@@ -60,7 +61,8 @@ public class PlayerBehaviour : MonoBehaviour {
     }
 
     void Start () {
-        cacheReflectionObjTr = reflectionObjTr;
+        cacheReflectionObjPos = reflectionObjTr.localPosition;
+        cacheReflectionObjRot = reflectionObjTr.localRotation;
         characterRespawningStep = 0;
     }
 
@@ -72,7 +74,7 @@ public class PlayerBehaviour : MonoBehaviour {
             reflectionCharacter.invinciple = true;
         }
         cachedCharTr = reflectionObjTr;
-        childRotatingGO.rotation = new Quaternion(0, 0, 0, 0);
+        childRotatingGO.rotation = Quaternion.identity;
     }
 
     public void ResetCharacterRespawningFlag()
@@ -91,7 +93,7 @@ public class PlayerBehaviour : MonoBehaviour {
 	        if (numJumps < 2) {
                 if (numJumps == 0)
                 {
-                    transform.rotation = new Quaternion(0, 0, 0, 0);
+                    transform.rotation = Quaternion.identity;
                     myRigidbody.velocity = new Vector3(0f, firstJumpHeight, 0f);
                 }
                 else
@@ -123,8 +125,8 @@ public class PlayerBehaviour : MonoBehaviour {
             }
             else{
                 transform.position = new Vector3(0, startYPos, 0);
-                transform.rotation = new Quaternion(0, 0, 0, 0);
-                childRotatingGO.rotation = new Quaternion(0, 0, 0, 0);
+                transform.rotation = Quaternion.identity;
+                childRotatingGO.rotation = Quaternion.identity;
             }
             myRigidbody.useGravity = false;
         }
@@ -241,7 +243,7 @@ public class PlayerBehaviour : MonoBehaviour {
             else{
                 transform.position = new Vector3(0, startYPos, 0);
             }
-            transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+            transform.rotation = Quaternion.identity;
             cameraTargetTr.position = new Vector3(0, 0, 0);
         }
 
@@ -252,7 +254,7 @@ public class PlayerBehaviour : MonoBehaviour {
     public void ResetForRespawn()
     {
         transform.position = new Vector3(transform.position.x, startYPos, transform.position.z);
-        transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        transform.rotation = Quaternion.identity;
         fixedDiePosition.y = startYPos + CharManager.Instance.m_respawnHeight;
 
         Vector3 scale = transform.localScale;
@@ -389,8 +391,8 @@ public class PlayerBehaviour : MonoBehaviour {
 
     public void SetCachedTr()
     {
-        reflectionObjTr.localPosition = cacheReflectionObjTr.localPosition;
-        reflectionObjTr.localRotation = cacheReflectionObjTr.localRotation;
+        reflectionObjTr.localPosition = cacheReflectionObjPos;
+        reflectionObjTr.localRotation = cacheReflectionObjRot;
     }
 
 }

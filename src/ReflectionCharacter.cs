@@ -24,13 +24,15 @@ public class ReflectionCharacter : MonoBehaviour {
     public float invincipleStartTime;
 
     public Transform reflectionObjTr;
-    Transform cacheReflectionObjTr;
+    Vector3? cacheReflectionObjPos;
+    Quaternion cacheReflectionObjRot;
     bool playerDied;
     public float startYPos = 1f;
     public float yOffsetPos = 0.5f;
 
     void Start () {
-        cacheReflectionObjTr = reflectionObjTr.transform;
+        cacheReflectionObjPos = reflectionObjTr.localPosition;
+        cacheReflectionObjRot = reflectionObjTr.localRotation;
     }
 
     void OnEnable()
@@ -92,8 +94,8 @@ public class ReflectionCharacter : MonoBehaviour {
         if (fromBeggining)
         {
             transform.position = new Vector3(0f, startYPos, 0f);
-            transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
-            childReflRotateTr.rotation = new Quaternion(0f, 0f, 0f, 0f);
+            transform.rotation = Quaternion.identity;
+            childReflRotateTr.rotation = Quaternion.identity;
             reflectionObjTr.localPosition = Vector3.zero;
             SetCachedTr();
         }
@@ -104,8 +106,8 @@ public class ReflectionCharacter : MonoBehaviour {
     {
 
         transform.position = new Vector3(transform.position.x, startYPos, transform.position.z);
-        transform.rotation = new Quaternion(0f, 0f, 0f, 0f);
-        childReflRotateTr.rotation = new Quaternion(0f, 0f, 0f, 0f);
+        transform.rotation = Quaternion.identity;
+        childReflRotateTr.rotation = Quaternion.identity;
         Vector3 scale = transform.localScale;
         transform.localScale = Vector3.zero;
         transform.DOScale(scale, 3f);
@@ -162,10 +164,10 @@ public class ReflectionCharacter : MonoBehaviour {
 
     public void SetCachedTr()
     {
-        if (cacheReflectionObjTr != null)
+        if (cacheReflectionObjPos != null)
         {
-            reflectionObjTr.localPosition = cacheReflectionObjTr.localPosition;
-            reflectionObjTr.localRotation = cacheReflectionObjTr.localRotation;
+            reflectionObjTr.localPosition = cacheReflectionObjPos.Value;
+            reflectionObjTr.localRotation = cacheReflectionObjRot;
         }      
     }
 

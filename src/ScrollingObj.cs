@@ -18,7 +18,7 @@ public class ScrollingObj : MonoBehaviour
 
 	void ShowStuff()
 	{
-		if (childUIStuff != null) 
+		if (childUIStuff != null || GetComponentInChildren<CharUIStuff> () != null) 
 		{
 			childUIStuff = GetComponentInChildren<CharUIStuff> ();
 

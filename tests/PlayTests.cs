@@ -43,8 +43,10 @@ public class PlayTests : Game
         Do("send GameManager TapToScreen");
         Assert.Equal(0f, Player.myRigidbody.velocity.y);
         Assert.Equal(2, Player.numJumps);
+        Player.reflectionObjTr.localPosition = new Vector3(0f, 1f, 0f);
         Do("hit Character(Clone) floorCollider", "send GameManager TapToScreen");
         Assert.Equal(10f, Player.myRigidbody.velocity.y);
+        Assert.Equal(Vector3.zero, Player.reflectionObjTr.localPosition);
     }
 
     [Fact]

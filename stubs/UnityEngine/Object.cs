@@ -32,6 +32,16 @@ namespace UnityEngine
         public static void DontDestroyOnLoad(Object obj) { }
         internal virtual void DestroyNow() { m_destroyed = true; }
 
+        public static T FindObjectOfType<T>() where T : Object
+        {
+            foreach (GameObject go in PlayerLoop.s_objects)
+            {
+                T found = go.activeInHierarchy ? go.GetComponent<T>() : null;
+                if (found != null) return found;
+            }
+            return null;
+        }
+
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)(Object)Cloner.Clone((GameObject)(Object)original, null, null);
