@@ -95,8 +95,8 @@ public class UIManager : MonoBehaviour
         if (IsTransitionInProgress()) return;
         SetTransitionInProgress(true, true);
 
-        int _localReward = PlayerPrefs.GetInt("transitToHomeAfterGameOver");
-		if(_localReward==0) {
+        int transitToHomeAfterGameOver = PlayerPrefs.GetInt("transitToHomeAfterGameOver");
+		if(transitToHomeAfterGameOver==0) {
             _TutorialBtnPressed();
             Tutorial.Instance.OnClick_StartGame();
 		}
