@@ -82,9 +82,8 @@ namespace GenerationEngine
 
             DeactivateLevelParts();
 
-            int randomizedAtStartLevelsNo = randomizedAtStartLevelsNumber;
             int availableParts = 4;
-            for (int i = 0; i < randomizedAtStartLevelsNo; i++)
+            for (int i = 0; i < randomizedAtStartLevelsNumber; i++)
             {
                 for (int j = 0, length = backgrounds[i].subPatterns.Count; j < length; j++)
                 {
